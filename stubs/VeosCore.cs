@@ -1,0 +1,23 @@
+// Stand-in for the simulator's library VeosCore: only the members that the VPU manager uses.
+using System.Collections.Generic;
+using torneTec.Veos.Common.Libraries.VeosObjectModel;
+
+namespace torneTec.Veos.Common.Libraries.VeosCore
+{
+    /// <summary> A command of the swdev component. </summary>
+    public enum SimCommand { Start, Stop, Pause, Terminate }
+
+    /// <summary> The simulation system that the host loads. </summary>
+    public interface ISimulationSystem
+    {
+        IList<IVpu> Vpus { get; }
+        ushort SwDevPort { get; }
+    }
+
+    /// <summary> A plain simulation system. </summary>
+    public class SimulationSystem : ISimulationSystem
+    {
+        public IList<IVpu> Vpus { get; set; } = new List<IVpu>();
+        public ushort SwDevPort { get; set; }
+    }
+}
