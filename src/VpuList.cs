@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using torneTec.Veos.Components.VpuManager.Exceptions;
+
+namespace torneTec.Veos.Components.VpuManager
+{
+    /// <summary> The VPUs of the simulation system, by position and by object Id. </summary>
+    public class VpuList : List<ISilPilVpu>, IVpuList
+    {
+        public ISilPilVpu this[Guid guid] =>
+            Find(vpu => vpu.VpuObjectModel.Id == guid) ?? throw new VpuManagerException($"There is no VPU with the Id {guid}.");
+    }
+}
