@@ -4,11 +4,11 @@ using torneTec.Veos.Common.Libraries.VeosObjectModel;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> Keeps the sent bus messages of a VPU until they are confirmed. </summary>
+    /// <summary> Keeps sent bus messages until they are confirmed. </summary>
     public class ComStackAccessor : IComStackAccessor
     {
         private readonly Action<IBusController, IBusMessage, byte[]> messageConfirmed;
-        private readonly Dictionary<(IBusController, IBusMessage), byte[]> sentMessages = new Dictionary<(IBusController, IBusMessage), byte[]>();
+        private readonly Dictionary<(IBusController, IBusMessage), byte[]> sentMessages = new();
 
         public ComStackAccessor(Action<IBusController, IBusMessage, byte[]> messageConfirmed) => this.messageConfirmed = messageConfirmed;
 

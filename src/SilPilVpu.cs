@@ -5,7 +5,7 @@ using torneTec.Veos.Components.VpuManager.Exceptions;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> A simulated processing unit with its target memory, clock, stimuli, ports and ComStack. </summary>
+    /// <summary> A simulated processing unit. </summary>
     public class SilPilVpu : ISilPilVpu
     {
         private readonly byte[] memory;
@@ -26,15 +26,10 @@ namespace torneTec.Veos.Components.VpuManager
         #region Properties
 
         public uint ApplicationId { get; }
-
         public IVpu VpuObjectModel { get; }
-
         public IComStackAccessor ComStackAccessor { get; }
-
         public IVpuPortsAccessor VpuPortsAccessor { get; }
-
         public double Drift { get => timer.Drift; set => timer.Drift = value; }
-
         public double Offset { get => timer.Offset; set => timer.Offset = value; }
 
         #endregion
@@ -75,14 +70,8 @@ namespace torneTec.Veos.Components.VpuManager
             Array.Clear(memory);
         }
 
-        public uint DetermineTargetAddress(string symbolName, IVariableDescriptor variable)
-        {
-            if (!VpuObjectModel.Symbols.TryGetValue(symbolName, out uint address))
-            {
-                throw new VpuManagerException($"Unknown symbol '{symbolName}'.");
-            }
-            return address + variable.Offset;
-        }
+        public uint DetermineTargetAddress(string symbolName, IVariableDescriptor variable) =>
+            VpuObjectModel.Symbols.TryGetValue(symbolName, out uint address) ? address + variable.Offset : throw new VpuManagerException($"Unknown symbol '{symbolName}'.");
 
         public byte[] ReadTargetArray(uint address, BaseType baseType, uint numberOfElements) =>
             memory.AsSpan((int)address, CheckRange(address, baseType, numberOfElements)).ToArray();
@@ -92,20 +81,13 @@ namespace torneTec.Veos.Components.VpuManager
 
         public void SetStimulusVariable(IStimulusVariable stimulusVariable) => stimulator.SetStimulusVariable(stimulusVariable);
 
-        /// <summary> Returns the length in bytes of the range, which must lie in the target memory. </summary>
         private int CheckRange(uint address, BaseType baseType, uint numberOfElements)
         {
-            int elementSize = baseType switch
-            {
-                BaseType.Int8 or BaseType.UInt8 => 1,
-                BaseType.Int16 or BaseType.UInt16 => 2,
-                BaseType.Float64 => 8,
-                _ => 4,
-            };
+            int elementSize = baseType switch { BaseType.Int8 or BaseType.UInt8 => 1, BaseType.Int16 or BaseType.UInt16 => 2, BaseType.Float64 => 8, _ => 4 };
             long length = (long)elementSize * numberOfElements;
             if (address + length > memory.Length)
             {
-                throw new VpuManagerException($"The range of {length} bytes at {address} lies outside the target memory.");
+                throw new VpuManagerException($"{length} bytes at {address} lie outside the target memory.");
             }
             return (int)length;
         }

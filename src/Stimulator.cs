@@ -1,15 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using torneTec.Veos.Common.Libraries.VeosObjectModel;
 using torneTec.Veos.Common.Libraries.VeosTypes;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> Writes the due samples of the stimulus variables into the target memory of a VPU. </summary>
+    /// <summary> Writes due stimulus samples into the target. </summary>
     public class Stimulator : IStimulator
     {
         private readonly ISilPilVpu vpu;
-        private readonly List<IStimulusVariable> stimulusVariables = new List<IStimulusVariable>();
+        private readonly List<IStimulusVariable> stimulusVariables = new();
 
         public Stimulator(ISilPilVpu vpu) => this.vpu = vpu;
 
@@ -26,8 +25,8 @@ namespace torneTec.Veos.Components.VpuManager
                 byte[] values = stimulusVariable.Samples.Where(sample => sample.Key <= currentTime).OrderBy(sample => sample.Key).LastOrDefault().Value;
                 if (values != null)
                 {
-                    IVariableDescriptor variable = stimulusVariable.Variable;
-                    vpu.WriteTargetArray(vpu.DetermineTargetAddress(stimulusVariable.SymbolName, variable), values, variable.BaseType, variable.NumberOfElements);
+                    vpu.WriteTargetArray(vpu.DetermineTargetAddress(stimulusVariable.SymbolName, stimulusVariable.Variable), values,
+                        stimulusVariable.Variable.BaseType, stimulusVariable.Variable.NumberOfElements);
                 }
             }
         }

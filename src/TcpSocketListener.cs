@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> Serves one TCP client at a time on a loopback port and raises its packets. </summary>
+    /// <summary> Serves one TCP client at a time on a loopback port. </summary>
     public class TcpSocketListener : ITcpSocketListener
     {
         private TcpListener listener;
@@ -44,8 +44,7 @@ namespace torneTec.Veos.Components.VpuManager
                 {
                     using (client = await tcpListener.AcceptTcpClientAsync())
                     {
-                        NetworkStream stream = client.GetStream();
-                        while (await stream.ReadAtLeastAsync(packet, packetSize, false) == packetSize)
+                        while (await client.GetStream().ReadAtLeastAsync(packet, packetSize, false) == packetSize)
                         {
                             DataReceived?.Invoke((byte[])packet.Clone());
                         }

@@ -1,24 +1,17 @@
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> The local clock of a VPU, with drift and offset against the global time. </summary>
+    /// <summary> The local clock of a VPU. </summary>
     public class Timer : ITimer
     {
         #region Properties
 
         public double Drift { get; set; }
-
         public double Offset { get; set; }
-
         public double TickTime { get; set; }
-
         public uint CycleTime { get; set; }
-
         public double LocalTime { get; private set; }
-
         public double LocalTimeAsGlobalTime => ToGlobalTime(LocalTime);
-
         public double NextEventAtLocalTime { get; private set; }
-
         public double NextEventAtGlobalTime => ToGlobalTime(NextEventAtLocalTime);
 
         #endregion

@@ -4,7 +4,7 @@ using torneTec.Veos.Components.VpuManager.Exceptions;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> The VPUs of the simulation system, by position and by object Id. </summary>
+    /// <summary> The VPUs by position and by object Id. </summary>
     public class VpuList : List<ISilPilVpu>, IVpuList
     {
         public ISilPilVpu this[Guid guid] =>

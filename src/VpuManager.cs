@@ -6,10 +6,10 @@ using torneTec.Veos.Components.VpuManager.Exceptions;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> The VPU manager component that the simulator host creates. </summary>
+    /// <summary> The VPU manager component. </summary>
     public class VpuManager : IVpuManager
     {
-        private readonly VpuList vpus = new VpuList();
+        private readonly VpuList vpus = new();
         private readonly ITcpSocketListener swDevListener = new TcpSocketListener();
 
         public VpuManager() => swDevListener.DataReceived += OnSwDevDataReceived;
@@ -17,15 +17,10 @@ namespace torneTec.Veos.Components.VpuManager
         #region Events
 
         public event Action SimulationTerminate;
-
         public event Action SimulationStop;
-
         public event Action SimulationPause;
-
         public event Action<SimCommand> AddSimCommand;
-
         public event Action<IBusController, IBusMessage, byte[], Hashtable> BusMessageReceived;
-
         public event Action ShutdownProcessRequested;
 
         #endregion // Events
@@ -90,21 +85,14 @@ namespace torneTec.Veos.Components.VpuManager
         private void OnSwDevDataReceived(byte[] data)
         {
             SimCommand command = (SimCommand)data[0];
-            switch (command)
+            Action simulationEvent = command switch
             {
-                case SimCommand.Terminate:
-                    SimulationTerminate?.Invoke();
-                    break;
-                case SimCommand.Stop:
-                    SimulationStop?.Invoke();
-                    break;
-                case SimCommand.Pause:
-                    SimulationPause?.Invoke();
-                    break;
-                default:
-                    AddSimCommand?.Invoke(command);
-                    break;
-            }
+                SimCommand.Terminate => SimulationTerminate,
+                SimCommand.Stop => SimulationStop,
+                SimCommand.Pause => SimulationPause,
+                _ => () => AddSimCommand?.Invoke(command),
+            };
+            simulationEvent?.Invoke();
         }
 
         #endregion //Methods

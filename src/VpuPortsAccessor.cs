@@ -2,7 +2,7 @@ using torneTec.Veos.Common.Libraries.VeosTypes;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> Moves the port values of a VPU between it and its target memory. </summary>
+    /// <summary> Moves the port values to the target and back. </summary>
     public class VpuPortsAccessor : IVpuPortsAccessor
     {
         private readonly ISilPilVpu vpu;

@@ -2,7 +2,7 @@ using System;
 
 namespace torneTec.Veos.Components.VpuManager
 {
-    /// <summary> Passes the XCP packets between the XcpDriver component and the target. </summary>
+    /// <summary> Passes XCP packets between the XcpDriver component and the target. </summary>
     public class XcpEthernetProxy : IXcpEthernetProxy
     {
         private readonly ITcpSocketListener listener = new TcpSocketListener();

@@ -4,17 +4,14 @@ using torneTec.Veos.Common.Libraries.VeosObjectModel;
 
 namespace torneTec.Veos.Common.Libraries.VeosCore
 {
-    /// <summary> A command of the swdev component. </summary>
     public enum SimCommand { Start, Stop, Pause, Terminate }
 
-    /// <summary> The simulation system that the host loads. </summary>
     public interface ISimulationSystem
     {
         IList<IVpu> Vpus { get; }
         ushort SwDevPort { get; }
     }
 
-    /// <summary> A plain simulation system. </summary>
     public class SimulationSystem : ISimulationSystem
     {
         public IList<IVpu> Vpus { get; set; } = new List<IVpu>();

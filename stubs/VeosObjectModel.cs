@@ -5,7 +5,6 @@ using torneTec.Veos.Common.Libraries.VeosTypes;
 
 namespace torneTec.Veos.Common.Libraries.VeosObjectModel
 {
-    /// <summary> The object model of a VPU. </summary>
     public interface IVpu
     {
         Guid Id { get; }
@@ -17,7 +16,6 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel
         uint CycleTime { get; }
     }
 
-    /// <summary> A plain VPU object model. </summary>
     public class Vpu : IVpu
     {
         public Guid Id { get; set; } = Guid.NewGuid();
@@ -29,29 +27,20 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel
         public uint CycleTime { get; set; }
     }
 
-    /// <summary> A bus controller of a VPU. </summary>
     public interface IBusController
     {
         Guid VpuId { get; }
     }
 
-    /// <summary> A plain bus controller. </summary>
     public class BusController : IBusController
     {
         public Guid VpuId { get; set; }
     }
 
-    /// <summary> A bus message. </summary>
-    public interface IBusMessage
-    {
-    }
+    public interface IBusMessage { }
 
-    /// <summary> A plain bus message. </summary>
-    public class BusMessage : IBusMessage
-    {
-    }
+    public class BusMessage : IBusMessage { }
 
-    /// <summary> Where a variable lies and what it holds. </summary>
     public interface IVariableDescriptor
     {
         uint Offset { get; }
@@ -59,7 +48,6 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel
         uint NumberOfElements { get; }
     }
 
-    /// <summary> A plain variable descriptor. </summary>
     public class VariableDescriptor : IVariableDescriptor
     {
         public uint Offset { get; set; }

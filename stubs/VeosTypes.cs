@@ -5,7 +5,6 @@ using torneTec.Veos.Common.Libraries.VeosObjectModel;
 
 namespace torneTec.Veos.Common.Libraries.VeosTypes
 {
-    /// <summary> Base of the simulator's exceptions. </summary>
     public class OffSimBaseException : Exception
     {
         public OffSimBaseException(string message) : base(message)
@@ -13,10 +12,8 @@ namespace torneTec.Veos.Common.Libraries.VeosTypes
         }
     }
 
-    /// <summary> The base type of a variable. </summary>
     public enum BaseType { Int8, UInt8, Int16, UInt16, Int32, UInt32, Float32, Float64 }
 
-    /// <summary> A variable with its samples by time. </summary>
     public interface IStimulusVariable
     {
         string SymbolName { get; }
@@ -24,7 +21,6 @@ namespace torneTec.Veos.Common.Libraries.VeosTypes
         IDictionary<double, byte[]> Samples { get; }
     }
 
-    /// <summary> A plain stimulus variable. </summary>
     public class StimulusVariable : IStimulusVariable
     {
         public string SymbolName { get; set; }
