@@ -147,7 +147,7 @@ public class TcpTests
         var received = new BlockingCollection<string>();
         proxy.WriteDataToTarget = (port, data) => received.Add($"{port}: {BitConverter.ToString(data)}");
         proxy.Start(47312, 3);
-        using var client = new TcpClient("localhost", 47312);
+        using var client = new TcpClient("localhost", 47312) { ReceiveTimeout = 5000 };
         client.GetStream().Write(new byte[] { 1, 2, 3 });
         received.TryTake(out string packet, 5000);
         Assert.Equal("47312: 01-02-03", packet);
