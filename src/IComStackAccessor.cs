@@ -4,7 +4,7 @@ namespace torneTec.Veos.Components.VpuManager
 
     #region Interface declaration
 
-    /// <summary> The interface for the con stack accessor. </summary>
+    /// <summary> The interface for the com stack accessor. </summary>
     public interface IComStackAccessor
     {
         #region Interface properties

@@ -13,7 +13,7 @@ namespace torneTec.Veos.Components.VpuManager
         /// <value>The application id.</value>
         uint ApplicationId { get; }
         
-        /// <summary> Gets the object model find the VPU  </summary>
+        /// <summary> Gets the object model of the VPU  </summary>
         IVpu VpuObjectModel { get; }
 
         /// <summary> Gets the accessor to the assigned ComStack </summary>

@@ -13,7 +13,7 @@ namespace torneTec.Veos.Components.VpuManager
         /// <summary> Completes the stimulation.</summary>
         void CompleteStimulation();
 
-        /// <summary> Simulate the VPUs at the given current time. </summary>
+        /// <summary> Stimulate the VPU at the given current time. </summary>
         /// <param name="currentTime">The current time.</param>
         void StimulateVpu(double currentTime);
 

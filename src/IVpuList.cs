@@ -6,7 +6,7 @@ namespace torneTec.Veos.Components.VpuManager
     /// <summary> The VPU list interface. </summary>
     public interface IVpuList : IList<ISilPilVpu>
     {
-        /// <summary> Gets the index with the given object Id.</summary>
+        /// <summary> Gets the VPU with the given object Id.</summary>
         //##ModelId=5AF5B4330014
         ISilPilVpu this[Guid guid]
         {
